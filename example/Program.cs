@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using solbeBex.Client.Utility;
 
 namespace solbeBex.Client.Utility.Example
 {

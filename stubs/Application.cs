@@ -1,5 +1,4 @@
 // Stand-in for the Silverlight runtime: the client's Application and the plug-in host that loaded its XAP.
-using System;
 using System.Windows.Interop;
 
 namespace System.Windows

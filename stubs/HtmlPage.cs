@@ -1,5 +1,4 @@
 // Stand-in for the Silverlight runtime: the HTML page that hosts the plug-in.
-using System;
 using System.Collections.Generic;
 using System.Web;
 

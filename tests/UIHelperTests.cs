@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using solbeBex.Client.Utility;
 using Xunit;
 
 namespace solbeBex.Client.Utility.Tests
