@@ -23,10 +23,9 @@ namespace solbeBex.Client.Utility
                     HostAbsoluteUri = Application.Current.Host.Source.AbsoluteUri;
                     _queryString = new Dictionary<string, string>(5);
                     // Keys and values are stored upper-cased, so lookups in this dictionary must
-                    // use upper-case keys. Two keys that differ only by case make Add throw
-                    // ArgumentException.
+                    // use upper-case keys. Of two keys that differ only by case, the last one is kept.
                     foreach (var pair in HtmlPage.Document.QueryString)
-                        _queryString.Add(new KeyValuePair<string, string>(pair.Key.ToUpper(), pair.Value.ToUpper()));
+                        _queryString[pair.Key.ToUpper()] = pair.Value.ToUpper();
 
                     _absoluteCurrentPageUri = HtmlPage.Document.DocumentUri.AbsoluteUri;    
                 }
@@ -112,12 +111,13 @@ namespace solbeBex.Client.Utility
                 if (element.Parent != null) result = IsImplicitParent((FrameworkElement)element.Parent, parent, true, includeTemplatedParent);
 
                 // When includeTemplatedParent is false, only the logical Parent chain is searched.
-                // Otherwise the visual parent is tried only after the logical chain has failed.
+                // Otherwise the visual parent is tried only after the logical chain has failed, and
+                // only where it is not the logical parent already searched.
                 if (result || (!includeTemplatedParent))
                     return result;  // exit...
 
                 var p = VisualTreeHelper.GetParent(element);
-                if (p != null)
+                if (p != null && p != element.Parent)
                 result = IsImplicitParent((FrameworkElement)p, parent, true,includeTemplatedParent);
                 
                 return result;
@@ -169,6 +169,8 @@ namespace solbeBex.Client.Utility
             if (!useTemplatedParent) return default(T);  // EXIT...
 
             var p = VisualTreeHelper.GetParent(element);
+            // A visual parent that is the logical parent has been searched above already.
+            if (element is FrameworkElement && p == ((FrameworkElement)element).Parent) return default(T);
             // Passing true here means that once the search moves to a visual parent, it keeps
             // checking both the logical and the visual parents further up.
             return FindAncestorUpstairs<T>(p, true, true);            

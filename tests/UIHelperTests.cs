@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
@@ -12,6 +13,7 @@ namespace solbeBex.Client.Utility.Tests
         private readonly Panel _panel = new Panel();
         private readonly FrameworkElement _part = new FrameworkElement();
         private readonly Control _control;
+        private Panel _deepest = new Panel();
 
         static UIHelperTests()
         {
@@ -23,6 +25,12 @@ namespace solbeBex.Client.Utility.Tests
         {
             _control = new Control(_part);
             _panel.Children.Add(_control);
+            for (var i = 0; i < 64; i++)
+            {
+                var inner = new Panel();
+                _deepest.Children.Add(inner);
+                _deepest = inner;
+            }
         }
 
         [Fact]
@@ -62,6 +70,9 @@ namespace solbeBex.Client.Utility.Tests
         {
             Assert.True(_part.IsImplicitParent(_panel));
             Assert.False(_part.IsImplicitParent(_panel, false));
+            var search = Task.Run(() => _deepest.IsImplicitParent(_panel));
+            Assert.True(search.Wait(TimeSpan.FromSeconds(10)), "the search of a deep tree must not hang");
+            Assert.False(search.Result);
         }
 
         [Fact]
@@ -82,6 +93,9 @@ namespace solbeBex.Client.Utility.Tests
         {
             Assert.Same(_control, _part.FindAncestor<UIElement>());
             Assert.Null(_control.FindAncestor<Control>());
+            var search = Task.Run(() => _deepest.FindAncestor<Control>());
+            Assert.True(search.Wait(TimeSpan.FromSeconds(10)), "the search of a deep tree must not hang");
+            Assert.Null(search.Result);
         }
     }
 }
